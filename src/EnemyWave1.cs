@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses EnemyWave behaviour unchanged, with no overrides.
+/// </summary>
+public class EnemyWave1 : EnemyWave
+{
+
+}
