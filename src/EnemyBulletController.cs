@@ -39,7 +39,7 @@ public class EnemyBulletController : MonoBehaviour
 				if (oClassTag == "weapon") 
 				{
 					//get weapon power
-					int weaponPower = Player.getInstance().getWeaponPower(other.gameObject.tag);			
+					int weaponPower = WeaponManager.instance.getPowerByTag(other.gameObject.tag);			
 					life -= weaponPower;
 					
 					// When this projectile is destroyed the player's bullet keeps flying. The

@@ -73,7 +73,7 @@ public Button freeClickButton;
 		}
 		else if (!String.IsNullOrEmpty(result.PostId))
 		{
-			FreecoinUI.instance.delayReward500Coins();
+			FreeCoinEventHandler.instance.delayReward500Coins();
 			setCompleted();
             // This timestamp feeds the 48-hour reset check in _updateUI.
             Config.lastSharedTimeStamp = Config.getCurrentTimeStamp();
@@ -81,7 +81,7 @@ public Button freeClickButton;
 		} 
 		else
 		{
-			FreecoinUI.instance.delayReward500Coins();
+			FreeCoinEventHandler.instance.delayReward500Coins();
 			setCompleted();
             	Config.lastSharedTimeStamp = Config.getCurrentTimeStamp();
 			_updateUI();
@@ -93,7 +93,7 @@ public Button freeClickButton;
 	{
 		// The reward is given as soon as the page opens. No completion is confirmed.
 		Application.OpenURL(Config.facebookPageURL);
-		FreecoinUI.instance.delayReward500Coins();
+		FreeCoinEventHandler.instance.delayReward500Coins();
 		setCompleted();
 		_updateUI();		
 	}
@@ -102,7 +102,7 @@ public Button freeClickButton;
 	public void ClickFollowGooglePlus()
 	{
 		Application.OpenURL(Config.googlePlusURL);
-		FreecoinUI.instance.delayReward500Coins();
+		FreeCoinEventHandler.instance.delayReward500Coins();
 		setCompleted();
 		_updateUI();
 	}
@@ -118,7 +118,7 @@ public Button freeClickButton;
 		else
 			Application.OpenURL(Config.rateWebURL);
         
-        FreecoinUI.instance.delayThankyou();
+        FreeCoinEventHandler.instance.delayThankyou();
         MyFacebookService.instance.logRated();
 	}
 }

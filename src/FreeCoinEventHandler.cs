@@ -109,6 +109,16 @@ public class FreeCoinEventHandler : MonoBehaviour
 		updateUI();
 	}
 
+	public void delayThankyou()
+	{
+		Invoke ("messageThankyou", 1f);
+	}
+
+	void messageThankyou()
+	{
+		MessageBox.instance.showInfoBox(Lang.instance.getText("thanks_for_rating_us"),"OK");
+	}
+
 	void messageGot700Coins()
 	{
 		MessageBox.instance.showInfoBox(string.Format(Lang.instance.getText("you_got_x_coins"), 700),"OK");
@@ -196,9 +206,9 @@ public class FreeCoinEventHandler : MonoBehaviour
 		{
 			// Returns to Title only when the player came from Title, otherwise to Market.
 			if (Config.fromScene == Config.SceneName.Title.ToString())
-				Config.LoadLevel(Config.SceneName.Title.ToString());
+				Config.loadScene(Config.SceneName.Title.ToString());
 			else
-				Config.LoadLevel(Config.SceneName.Market.ToString());
+				Config.loadScene(Config.SceneName.Market.ToString());
 		}
 		
 	}

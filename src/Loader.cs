@@ -24,6 +24,7 @@ public class Loader : MonoBehaviour {
         DontDestroyOnLoad(gameObject);
 
         initWeaponManager();
+        loadSoundManager();
         
     }
 

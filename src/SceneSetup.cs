@@ -201,6 +201,7 @@ public class SceneSetup : MonoBehaviour {
             // enemyWaveMaxList has to be at least as long as enemyWaveTypeList, because both are
             // read at waveIndex.
             _enemyWaveInstance.setMaxShip (enemyWaveMaxList[waveIndex]);
+            _enemyWaveInstance.setShowEachEnemyIntervalTime (enemyWaveShowElementDelayTime);
             _enemyWaveInstance.initEnemies (enemyWaveTypeList[waveIndex]);
 
         }
