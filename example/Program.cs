@@ -73,8 +73,8 @@ public static class Program
         object[] values = new object[method.GetParameters().Length];
         if (values.Length == 1)
         {
-            Type type = method.GetParameters()[0].ParameterType;
-            values[0] = arg == null ? method.GetParameters()[0].DefaultValue : type == typeof(int) ? int.Parse(arg) : (object)arg;
+            Type argType = method.GetParameters()[0].ParameterType;
+            values[0] = arg == null ? method.GetParameters()[0].DefaultValue : argType == typeof(int) ? int.Parse(arg) : (object)arg;
         }
         method.Invoke(target, values);
     }
