@@ -55,18 +55,24 @@ public static class Program
                 Console.Write(Engine.Describe());
                 break;
             default:
-                Console.WriteLine("commands: wait S, click Type.method [arg], key Escape, load Scene, show");
+                Console.WriteLine("commands: wait S, click [Name/]Type.method [arg], key Escape, load Scene, show");
                 break;
         }
     }
 
-    // Calls a public method of the scene's live component of that type, as its button would.
+    // Calls a public method of the scene's live component of that type, as its button would;
+    // "Name/Type.method" picks the live object of that name.
     public static void click(string typeAndMethod, string arg)
     {
         string[] parts = typeAndMethod.Split('.');
-        Type type = typeof(Config).Assembly.GetType(parts[0]);
+        string[] named = parts[0].Split('/');
+        Type type = typeof(Config).Assembly.GetType(named[named.Length - 1]);
         if (type == null) throw new Exception("no type " + parts[0]);
-        object target = typeof(UnityEngine.Object).GetMethod("FindObjectOfType").MakeGenericMethod(type).Invoke(null, null);
+        object target = named.Length == 1
+            ? typeof(UnityEngine.Object).GetMethod("FindObjectOfType").MakeGenericMethod(type).Invoke(null, null)
+            : Engine.Live().Where(g => g.name == named[0] && g.activeInHierarchy)
+                .Select(g => typeof(GameObject).GetMethod("GetComponent").MakeGenericMethod(type).Invoke(g, null))
+                .FirstOrDefault(c => c != null);
         if (target == null) throw new Exception("no live " + parts[0]);
         MethodInfo method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
             .First(m => m.Name == parts[1] && m.GetParameters().Length <= 1);
