@@ -90,7 +90,7 @@ public static partial class Scenes
         sm.dartSounds = new AudioSource[] { child<AudioSource>(soundPrefab, "dart") };
 
         WeaponManager wm = prefab("WeaponManager").AddComponent<WeaponManager>();
-        wm.playerNames = new string[] { "space_z_warrior", "the_dark_hero", "universal_machine", "king_of_destruction" };
+        wm.playerNames = new string[] { "SPACE Z WARRIOR", "THE DARK HERO", "UNIVERSAL MACHINE", "KING OF DESTRUCTION" };
         wm.hero0SkillNames = new string[] { "Blaster", "Spin", "Thrust", "Nova" };
         wm.hero1SkillNames = new string[] { "Dark Blade", "Shadow", "Rift", "Eclipse" };
         wm.hero2SkillNames = new string[] { "Cannon", "Drill", "Orbit", "Core" };

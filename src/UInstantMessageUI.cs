@@ -12,7 +12,20 @@ public class UInstantMessageUI : MonoBehaviour
 
     void OnEnable()
     {
+        _show();
+    }
+
+    // A new message while the panel is open replaces the old one for its own 2 s.
+    void Update()
+    {
+        if (msgTxt.text != msg)
+            _show();
+    }
+
+    void _show()
+    {
         msgTxt.text = msg;
+        CancelInvoke("_hideMe");
         Invoke("_hideMe", 2f);
     }
 
