@@ -4,31 +4,11 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 // The upgrade screen, rock combining, the free-coin screen and the lucky wheel.
 public class MenuTests
 {
-    public static GameObject ob(string name)
-    {
-        return Engine.Live().First(g => g.name == name);
-    }
-
-    public static string txt(string name)
-    {
-        return ob(name).GetComponent<Text>().text;
-    }
-
-    public static string scene()
-    {
-        return SceneManager.GetActiveScene().name;
-    }
-
-    public static void press(KeyCode key)
-    {
-        Engine.PressKey(key);
-        Engine.Frame();
-    }
-
     static void online(bool on)
     {
         Application.internetReachability = on ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;

@@ -4,7 +4,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-using static MenuTests;
+using static World;
 
 // The shop, scene loading and the Vietnamese texts.
 public class ShopTests

@@ -1,7 +1,9 @@
+using System.Linq;
 using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in keeps one world, so tests run one at a time.
@@ -41,5 +43,26 @@ public static class World
     public static bool saw(string line)
     {
         return Engine.Reported.Contains(line);
+    }
+
+    public static GameObject ob(string name)
+    {
+        return Engine.Live().First(g => g.name == name);
+    }
+
+    public static string txt(string name)
+    {
+        return ob(name).GetComponent<Text>().text;
+    }
+
+    public static string scene()
+    {
+        return SceneManager.GetActiveScene().name;
+    }
+
+    public static void press(KeyCode key)
+    {
+        Engine.PressKey(key);
+        Engine.Frame();
     }
 }
