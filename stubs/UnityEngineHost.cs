@@ -492,7 +492,6 @@ namespace UnityEngine
         public static string GetString(string key) { return GetString(key, ""); }
         public static void SetString(string key, string value) { prefs[key] = value; }
         public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-        public static void DeleteAll() { prefs.Clear(); }
         public static void Save() { }
     }
 

@@ -144,7 +144,6 @@ namespace UnityEngine
         internal bool template;  // made by Engine.Prefab
         internal bool kept;      // DontDestroyOnLoad
 
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, false)
         {
