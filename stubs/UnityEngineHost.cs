@@ -107,7 +107,7 @@ namespace UnityEngine
                 time += frameTime;
                 keys = nextKeys;
                 nextKeys = new HashSet<KeyCode>();
-                List<GameObject> now = Live().ToList();
+                IEnumerable<GameObject> now = Live();
                 foreach (GameObject g in now)
                 {
                     foreach (MonoBehaviour b in Behaviours(g))

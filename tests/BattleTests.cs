@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 /// <summary>
 /// The battle, played in the example's Game scene: waves, bosses, asteroids, gifts, shooting,
@@ -12,11 +13,6 @@ using Xunit;
 public class BattleTests
 {
     static SceneSetup setup { get { return World.find<SceneSetup>(); } }
-
-    static string text(string name)
-    {
-        return Engine.Live().Last(g => g.name == name).GetComponent<Text>().text;
-    }
 
     static bool shown(string name)
     {
@@ -35,7 +31,7 @@ public class BattleTests
 
     static int life()
     {
-        return int.Parse(text("LifeText").Split(' ')[0]);
+        return int.Parse(txt("LifeText").Split(' ')[0]);
     }
 
     static EnemyShip[] waveShips()
@@ -135,7 +131,7 @@ public class BattleTests
         while (boss) shoot(boss);
         Engine.Frame();
         Assert.False(shown("BossBar"));
-        Assert.Equal(Lang.instance.getText("mission_cleared"), text("ScoreTitle"));
+        Assert.Equal(Lang.instance.getText("mission_cleared"), txt("ScoreTitle"));
         Assert.Equal(1, PlayerStatistic.killBossCount);
         Assert.Equal(1, Config.maxLevel);
     }
@@ -161,7 +157,7 @@ public class BattleTests
         Assert.Equal(400, last.life);   // level 1
         while (last) shoot(last);
         Engine.Frame();
-        Assert.Equal(Lang.instance.getText("mission_cleared"), text("ScoreTitle"));
+        Assert.Equal(Lang.instance.getText("mission_cleared"), txt("ScoreTitle"));
         Assert.Equal(2, PlayerStatistic.killBossCount);
     }
 
@@ -179,13 +175,13 @@ public class BattleTests
         EnemyBulletController bottom = newest<EnemyBulletController>();
         Assert.True(bottom.transform.position.y <= 0);
         touchPlayer(bottom);
-        Assert.Equal((100 - bottom.power) + " / 100", text("LifeText"));
+        Assert.Equal((100 - bottom.power) + " / 100", txt("LifeText"));
         Engine.Run(5);
         EnemyFreeShip ship = newest<EnemyFreeShip>();
         Assert.True(ship.transform.position.x > 8);
         shoot(ship, 2);
         Assert.True(ship == null);
-        Assert.Equal("1", text("CoinText"));
+        Assert.Equal("1", txt("CoinText"));
         Engine.Run(8);
         int before = life();
         touchPlayer(newest<EnemyFreeShip>());
@@ -204,7 +200,7 @@ public class BattleTests
         Engine.Run(5.9f);
         Assert.Equal("anim GiftBox(Clone) life", Engine.Reported.Last(l => l.StartsWith("anim")));
         touchPlayer(newest<BoxGift>());
-        Assert.Equal("100 / 100", text("LifeText"));
+        Assert.Equal("100 / 100", txt("LifeText"));
         Engine.Run(6);
         Assert.Equal("anim GiftBox(Clone) weapon", Engine.Reported.Last(l => l.StartsWith("anim")));
     }
@@ -231,10 +227,10 @@ public class BattleTests
         PowerManager.instance.decreaseLife(150);
         GiftBoxLoader.instance.loadPower();
         touchPlayer(newest<BoxGift>());
-        Assert.Equal("150 / 400", text("PowerText"));
+        Assert.Equal("150 / 400", txt("PowerText"));
         GiftBoxLoader.instance.loadHealth();
         touchPlayer(newest<BoxGift>());
-        Assert.Equal("150 / 200", text("LifeText"));
+        Assert.Equal("150 / 200", txt("LifeText"));
         GiftBoxLoader.instance.loadWeapon();
         touchPlayer(newest<BoxGift>());
         Assert.Equal(16, bulletSpeed());
@@ -274,11 +270,11 @@ public class BattleTests
         restart(s => { s.winType = 1; s.winSurvivalTime = 5; });
         Assert.True(shown("TimeText"));
         Engine.Run(4.9f);
-        Assert.Equal("00:04", text("TimeText"));
+        Assert.Equal("00:04", txt("TimeText"));
         Assert.True(Config.isPlayingGame());
         Engine.Run(0.2f);
-        Assert.Equal("00:05", text("TimeText"));
-        Assert.Equal(Lang.instance.getText("mission_cleared"), text("ScoreTitle"));
+        Assert.Equal("00:05", txt("TimeText"));
+        Assert.Equal(Lang.instance.getText("mission_cleared"), txt("ScoreTitle"));
         Assert.Equal(1, Config.maxLevel);
         Assert.Equal(ScoreManager.instance.getCoinCount(), Config.getTotalCoin());   // paid once, though timer and setup both end it
     }
@@ -288,12 +284,12 @@ public class BattleTests
     {
         World.start("Game");
         restart(s => { s.winType = 2; s.winKillingEnemyNumber = 3; });
-        Assert.Equal("0/<color=red>3</color>", text("EnemyText"));
+        Assert.Equal("0/<color=red>3</color>", txt("EnemyText"));
         runUntil(() => ScoreManager.instance.getEnemyCount() == 2, 10);
         Assert.True(Config.isPlayingGame());
         runUntil(() => !Config.isPlayingGame(), 10);
-        Assert.Equal("3/<color=red>3</color>", text("EnemyText"));
-        Assert.Equal(Lang.instance.getText("mission_cleared"), text("ScoreTitle"));
+        Assert.Equal("3/<color=red>3</color>", txt("EnemyText"));
+        Assert.Equal(Lang.instance.getText("mission_cleared"), txt("ScoreTitle"));
     }
 
     [Fact]
@@ -301,11 +297,11 @@ public class BattleTests
     {
         World.start("Game");
         Assert.True(PowerManager.instance.decreaseLife(100));
-        Assert.Equal("0 / 100", text("LifeText"));
+        Assert.Equal("0 / 100", txt("LifeText"));
         Assert.True(Config.isPlayingGame());
         Assert.False(PowerManager.instance.decreaseLife(1));
         Assert.True(Config.isEndGame());
-        Assert.Equal(Lang.instance.getText("mission_fail"), text("ScoreTitle"));
+        Assert.Equal(Lang.instance.getText("mission_fail"), txt("ScoreTitle"));
         Assert.True(shown("ReplayButton") && !shown("NextButton") && !shown("Stars"));
         Assert.Equal(0, Config.maxLevel);
     }
@@ -314,16 +310,16 @@ public class BattleTests
     public void barsShowSpendingDamageAndTheAutoRestore()
     {
         World.start("Game");
-        Assert.Equal("200 / 200", text("PowerText"));
+        Assert.Equal("200 / 200", txt("PowerText"));
         Assert.False(shown("BossBar"));
         Assert.True(PowerManager.instance.decreasePower(150));
-        Assert.Equal("50 / 200", text("PowerText"));
+        Assert.Equal("50 / 200", txt("PowerText"));
         Button[] skills = GameManager.instance.skillButtons;
         Assert.True(skills[0].interactable && !skills[1].interactable);
         Engine.Run(1.1f);
-        Assert.Equal("51 / 200", text("PowerText"));
+        Assert.Equal("51 / 200", txt("PowerText"));
         PowerManager.instance.decreaseLife(30);
-        Assert.Equal("70 / 100", text("LifeText"));
+        Assert.Equal("70 / 100", txt("LifeText"));
         Assert.Equal(0.7f, PowerManager.instance.lifeLine.transform.localScale.x, 3);
         Assert.True(shown("HurtEffect"));
     }
@@ -334,18 +330,18 @@ public class BattleTests
         World.start("Game");
         PowerManager pm = PowerManager.instance;
         Assert.False(pm.decreasePower(201));
-        Assert.Equal("200 / 200", text("PowerText"));
+        Assert.Equal("200 / 200", txt("PowerText"));
         pm.decreasePower(60);
         pm.refillPower(100);
-        Assert.Equal("200 / 200", text("PowerText"));
+        Assert.Equal("200 / 200", txt("PowerText"));
         pm.decreaseLife(10);
         pm.refillLife(100);
-        Assert.Equal("100 / 100", text("LifeText"));
+        Assert.Equal("100 / 100", txt("LifeText"));
         WeaponManager.instance.setPowerRestoreLevel(4);   // 5 a second
         playAgain();
         PowerManager.instance.decreasePower(2);
         Engine.Run(1.1f);
-        Assert.Equal("200 / 200", text("PowerText"));
+        Assert.Equal("200 / 200", txt("PowerText"));
     }
 
     [Fact]
@@ -356,11 +352,11 @@ public class BattleTests
         ScoreManager.instance.increaseEnemy(2);
         GameManager.instance.endGame(true);
         Engine.Run(3.5f);
-        Assert.Equal("2", text("Kills"));
-        Assert.Equal("30", text("Bonus"));   // two stars on stage 0: 2 * 15
-        Assert.Equal("25", text("Coins"));
-        Assert.Equal(" 55", text("TotalCoins"));
-        Assert.Equal(" 29", text("Experience"));   // 2 * 2 + 25
+        Assert.Equal("2", txt("Kills"));
+        Assert.Equal("30", txt("Bonus"));   // two stars on stage 0: 2 * 15
+        Assert.Equal("25", txt("Coins"));
+        Assert.Equal(" 55", txt("TotalCoins"));
+        Assert.Equal(" 29", txt("Experience"));   // 2 * 2 + 25
         Assert.True(shown("Star2") && !shown("Star3"));
         Assert.Equal(55, Config.getTotalCoin());
         Assert.Equal(new[] { "4", "3", "6" }, ScoreManager.instance.rewardedBoxes.Take(3).Select(b => b.amountTxt.text));
@@ -379,7 +375,7 @@ public class BattleTests
         GameManager.instance.endGame(win);
         Engine.Run(4);
         Assert.Equal(stars, Engine.Live().Count(g => g.name.StartsWith("Star") && g.activeInHierarchy && g.name != "Stars"));
-        Assert.Equal(bonus.ToString(), text("Bonus"));
+        Assert.Equal(bonus.ToString(), txt("Bonus"));
         Assert.Equal(exp, Config.getExp());
         Assert.Equal(60 + bonus, Config.getTotalCoin());
     }
@@ -418,8 +414,8 @@ public class BattleTests
         WeaponManager.setMagicItemLevel(0, 10);
         WeaponManager.instance.setHeroLevel(1);
         playAgain();
-        Assert.Equal("276 / 276", text("PowerText"));   // 240 + 15 %
-        Assert.Equal("132 / 132", text("LifeText"));    // 120 + 10 %
+        Assert.Equal("276 / 276", txt("PowerText"));   // 240 + 15 %
+        Assert.Equal("132 / 132", txt("LifeText"));    // 120 + 10 %
     }
 
     [Fact]
