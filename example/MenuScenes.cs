@@ -56,6 +56,7 @@ public static partial class Scenes
         h.disableButtonColor = new Color(0.5f, 0.5f, 0.5f);
         h.selectHeroButton = add<Button>("SelectHeroButton", 0, -2, c);
         h.selectHeroTxt = text("SelectHeroText", h.selectHeroButton.transform);
+        h.selectHeroButton.onClick = h.ClickActivateHero;
 
         // four heroes: the hero shown, its button with marks, its lock
         h.playerPrefabs = new GameObject[4];
@@ -107,6 +108,7 @@ public static partial class Scenes
         for (int i = 0; i < 3; i++) rocks.RockBoxUpgrades[i] = add<Image>("RockSlot" + i, 4 + i, 0, r, false);
         rocks.newRockImg = add<Image>("NewRock", 5, 1, r, false);
         rocks.upgradeBtn = add<Button>("CombineButton", 5, -1, r);
+        rocks.upgradeBtn.onClick = rocks.ClickUpgrade;
         rocks.autoSelectImg = obj("AutoSelect", 5, -1, rocks.upgradeBtn.transform);
         rocks.priceIconImg = obj("PriceIcon", 5, -1, rocks.upgradeBtn.transform, false);
         rocks.priceTxt = text("Price", rocks.upgradeBtn.transform);
@@ -169,12 +171,14 @@ public static partial class Scenes
             FreeBox task = add<FreeBox>(names[i], -3, 3 - 1.5f * i, c);
             task.freeKeyString = keys[i];
             task.freeClickButton = add<Button>(names[i] + "Button", -1, 3 - 1.5f * i, task.transform);
+            task.freeClickButton.onClick = new System.Action[] { task.ClickFacebookShare, task.ClickLikeFacebookPage, task.ClickFollowGooglePlus, task.ClickRate }[i];
             h.freeboxs[i] = task.gameObject;
         }
         h.rateBox = h.freeboxs[3];
 
         FreeVideoBox video = add<FreeVideoBox>("VideoBox", -3, -3, c);
         video.clickButton = add<Button>("VideoButton", -1, -3, video.transform);
+        video.clickButton.onClick = video.ClickFreeVideo;
         video.labelTxt0 = text("VideoLabel", video.clickButton.transform, "FREE");
         video.labelTxt1 = text("VideoLabelShadow", video.clickButton.transform, "FREE");
         h.freeboxs[4] = video.gameObject;
@@ -193,6 +197,7 @@ public static partial class Scenes
         }
         wheel.pointObject = obj("WheelPointer", 3, 2.5f, w);
         wheel.goButton = add<Button>("GoButton", 3, 0, w);
+        wheel.goButton.onClick = wheel.ClickGo;
         wheel.rewardBox = obj("RewardBox", 3, 0, w, false);
         wheel.rewardIcon = add<Image>("RewardIcon", 3, 0, wheel.rewardBox.transform);
         wheel.rewardNumTxt = text("RewardAmount", wheel.rewardBox.transform);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 /// <summary>
 /// The start: plays the host's part. It loads the scene named by its argument, then reads
@@ -61,7 +62,8 @@ public static class Program
     }
 
     // Calls a public method of the scene's live component of that type, as its button would;
-    // "Name/Type.method" picks the live object of that name.
+    // "Name/Type.method" picks the live object of that name. A disabled button wired to that
+    // method calls nothing.
     public static void click(string typeAndMethod, string arg)
     {
         string[] parts = typeAndMethod.Split('.');
@@ -74,6 +76,13 @@ public static class Program
                 .Select(g => typeof(GameObject).GetMethod("GetComponent").MakeGenericMethod(type).Invoke(g, null))
                 .FirstOrDefault(c => c != null);
         if (target == null) throw new Exception("no live " + parts[0]);
+        Button button = Engine.Live().Select(g => g.GetComponent<Button>())
+            .FirstOrDefault(b => b != null && b.onClick != null && b.onClick.Target == target && b.onClick.Method.Name == parts[1]);
+        if (button != null && !button.interactable)
+        {
+            Console.WriteLine("button " + button.name + " is disabled");
+            return;
+        }
         MethodInfo method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
             .First(m => m.Name == parts[1] && m.GetParameters().Length <= 1);
         object[] values = new object[method.GetParameters().Length];

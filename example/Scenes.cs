@@ -138,7 +138,7 @@ public static partial class Scenes
         bg.AddComponent<BackGround>().spriteRenderer = bg.AddComponent<SpriteRenderer>();
 
         // player and its bullet (a weapon tag longer than 7 characters)
-        GameObject bullet = mover("Bullet", 0.4f, 0.2f, "weapon_bullet");
+        GameObject bullet = mover("Bullet", 0.4f, 8f, "weapon_bullet");
         bullet.AddComponent<BulletController>().speed = 8;
         GameObject playerOb = obj("Player", -7, 0);
         playerOb.tag = "Player";
@@ -245,7 +245,7 @@ public static partial class Scenes
         setup.enemyWaveMaxList = new int[] { 14, 14, 10 };
         setup.enemyWaveShipIndexs = new int[] { 0, 1, 2 };
         setup.enemyWaveFirstStartTime = 2;
-        setup.enemyWaveNextDelayTime = 3;
+        setup.enemyWaveNextDelayTime = 4;
         setup.enemyWaveShowElementDelayTime = 0.3f;
         setup.bossIndexes = new int[] { 0 };
         setup.bossShowupDelays = new float[] { 30 };

@@ -23,11 +23,6 @@ public class AccountManager : MonoBehaviour
         }
     }
 
-    public string getSceneSetupString()
-    {
-        return sceneSetupString;
-    }
-
     public void resetSceneSetupString()
     {
         sceneSetupString = string.Empty;

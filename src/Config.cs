@@ -137,7 +137,7 @@ public static class Config
 
 	public static bool getRatedForGift()
 	{
-		return SecurePlayerPrefs.GetInt("is_rated_for_gift", 0) == 1;
+		return SecurePlayerPrefs.GetInt("is_rated", 0) == 1;
 	}
 
 	public static void setRateGiftAvailable(bool isAvailable)

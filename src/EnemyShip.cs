@@ -57,9 +57,9 @@ public class EnemyShip : MonoBehaviour {
 		isDead = true;
 		EffectManager.instance.showBomp0 (transform.position);
 		SoundManager.getInstance ().playExploise ();
-		ScoreManager.getInstance ().increaseEnemy ();
 		ScoreManager.getInstance ().showCoins (transform.position, coinNum);
 		ScoreManager.getInstance ().increaseCoin (coinNum);
+		ScoreManager.getInstance ().increaseEnemy ();
 		if (hasLuckyGift) {
 			GiftBoxLoader.instance.loadRandomGift (transform.position);
 		}

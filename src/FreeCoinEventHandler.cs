@@ -79,6 +79,7 @@ public class FreeCoinEventHandler : MonoBehaviour
 
 	public void reward200coins()
 	{
+		loadScoreFromRef();
 		totalCoin += 200;
 		saveTotalCoinToRef();
 		MessageBox.instance.showInfoBox(string.Format(Lang.instance.getText("you_got_x_coins"), 200),"OK");
@@ -146,7 +147,7 @@ public class FreeCoinEventHandler : MonoBehaviour
 		ClickRate();
 		Invoke ("messageGot500Coins", 1f);
 
-		
+		loadScoreFromRef();
 		totalCoin += 500;
 		saveTotalCoinToRef();
 		
@@ -159,7 +160,7 @@ public class FreeCoinEventHandler : MonoBehaviour
 		// coins.
 		Invoke ("messageGot500Coins", 1f);
 		
-		
+		loadScoreFromRef();
 		totalCoin += 500;
 		saveTotalCoinToRef();
 
@@ -227,6 +228,7 @@ public class FreeCoinEventHandler : MonoBehaviour
 	public void hideIAPPanel()
 	{
 		iapPanel.SetActive(false);
+		loadScoreFromRef();
 		updateUI();
 	}
 }

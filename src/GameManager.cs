@@ -22,7 +22,7 @@ public class GameManager : MonoBehaviour {
 		Config.gameState = Config.GameState.Playing;
 		Config.addNumOfPlay ();
 		if (AccountManager.instance != null) {
-			string setup = AccountManager.instance.getSceneSetupString ();
+			string setup = AccountManager.instance.sceneSetupString;
 			if (!string.IsNullOrEmpty (setup)) {
 				JsonUtility.FromJsonOverwrite (setup, scene);
 			}
@@ -81,5 +81,15 @@ public class GameManager : MonoBehaviour {
 			Config.maxLevel = Config.currentScene + 1;
 		}
 		ScoreManager.getInstance ().showScorePanel (isWin);
+	}
+
+	// The score panel's buttons: both go back to the Upgrade screen, where the fight starts.
+	public void ClickNext () {
+		Config.currentScene++;
+		Config.loadScene ("Upgrade");
+	}
+
+	public void ClickReplay () {
+		Config.loadScene ("Upgrade");
 	}
 }

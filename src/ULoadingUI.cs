@@ -5,12 +5,10 @@ using UnityEngine;
 /// </summary>
 public class ULoadingUI : MonoBehaviour
 {
-    static string _fromScene;
     static string _toScene;
 
     public static void setLoadAsyncInfo(string fromScene, string toScene)
     {
-        _fromScene = fromScene;
         _toScene = toScene;
     }
 

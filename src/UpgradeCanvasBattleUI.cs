@@ -18,6 +18,7 @@ public class UpgradeCanvasBattleUI : MonoBehaviour
 
     public void ClickBattle()
     {
+        AccountManager.instance.resetSceneSetupString();
         UpgradeCanvasHandler.instance.loadGameBattle();
     }
 

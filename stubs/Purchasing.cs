@@ -6,20 +6,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason
-    {
-        PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid,
-        UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown
-    }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum ProductType { Consumable, NonConsumable }
+    public enum PurchaseProcessingResult { Complete }
+    public enum PurchaseFailureReason { PurchasingUnavailable, ProductUnavailable, PaymentDeclined }
+    public enum InitializationFailureReason { }
 
     public class ProductDefinition
     {
         public string id { get; }
-        public ProductType type { get; }
-        public ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
+        public ProductDefinition(string id) { this.id = id; }
     }
 
     public class Product
@@ -61,7 +56,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.Add(new ProductDefinition(id, type));
+            products.Add(new ProductDefinition(id));
             return this;
         }
     }
@@ -97,7 +92,7 @@ namespace UnityEngine.Purchasing
             if (definition == null)
             {
                 Engine.Say("store " + productId + " unavailable");
-                _listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, ProductType.Consumable)), PurchaseFailureReason.ProductUnavailable);
+                _listener.OnPurchaseFailed(new Product(new ProductDefinition(productId)), PurchaseFailureReason.ProductUnavailable);
             }
             else if (!_paid)
             {
@@ -125,12 +120,9 @@ namespace UnityEngine.Purchasing
 
 namespace UnityEngine.Purchasing.Security
 {
-    public interface IPurchaseReceipt { string productID { get; } }
+    public interface IPurchaseReceipt { }
 
-    class StandInReceipt : IPurchaseReceipt
-    {
-        public string productID { get; set; }
-    }
+    class StandInReceipt : IPurchaseReceipt { }
 
     public class IAPSecurityException : Exception
     {
@@ -152,7 +144,7 @@ namespace UnityEngine.Purchasing.Security
             string[] parts = (unityIAPReceipt ?? string.Empty).Split(';');
             if (parts.Length != 4 || parts[0] != "StandInStore" || parts[1] != "paid" || parts[2] != _appId)
                 throw new IAPSecurityException("invalid receipt");
-            return new IPurchaseReceipt[] { new StandInReceipt { productID = parts[3] } };
+            return new IPurchaseReceipt[] { new StandInReceipt() };
         }
     }
 

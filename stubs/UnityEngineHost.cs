@@ -108,17 +108,7 @@ namespace UnityEngine
                 keys = nextKeys;
                 nextKeys = new HashSet<KeyCode>();
                 IEnumerable<GameObject> now = Live();
-                foreach (GameObject g in now)
-                {
-                    foreach (MonoBehaviour b in Behaviours(g))
-                    {
-                        if (b.onEnabled && !b.started && !b.destroyed && g.activeInHierarchy)
-                        {
-                            b.started = true;
-                            Send(b, "Start", null);
-                        }
-                    }
-                }
+                foreach (GameObject g in now) StartAll(g);
                 foreach (GameObject g in now)
                 {
                     foreach (MonoBehaviour b in Behaviours(g))
@@ -338,8 +328,22 @@ namespace UnityEngine
             }
         }
 
+        // Start runs once, before the first Update or trigger that reaches the behaviour.
+        static void StartAll(GameObject g)
+        {
+            foreach (MonoBehaviour b in Behaviours(g))
+            {
+                if (b.onEnabled && !b.started && !b.destroyed && g.activeInHierarchy)
+                {
+                    b.started = true;
+                    Send(b, "Start", null);
+                }
+            }
+        }
+
         static void SendAll(GameObject g, string message, object arg)
         {
+            StartAll(g);
             foreach (MonoBehaviour b in Behaviours(g))
             {
                 if (!b.destroyed && b.awoken) Send(b, message, arg);
@@ -489,7 +493,6 @@ namespace UnityEngine
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static void SetInt(string key, int value) { prefs[key] = value; }
         public static string GetString(string key, string defaultValue) { return prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
         public static void SetString(string key, string value) { prefs[key] = value; }
         public static bool HasKey(string key) { return prefs.ContainsKey(key); }
         public static void Save() { }

@@ -30,8 +30,6 @@ namespace UnityEngine
         public override int GetHashCode() { return id.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        public static Object Instantiate(Object original) { return Copy(original, null, Quaternion.identity); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Copy(original, position, rotation); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Copy(original, null, Quaternion.identity); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Copy(original, position, rotation); }
 
@@ -232,7 +230,7 @@ namespace UnityEngine
             m_Rotation.eulerAngles = m_Rotation.eulerAngles + new Vector3(xAngle, yAngle, zAngle);
         }
 
-        public Transform parent { get { return parentT; } set { SetParent(value); } }
+        public Transform parent { get { return parentT; } }
 
         public void SetParent(Transform p)
         {

@@ -22,7 +22,21 @@ namespace UnityEngine.UI
 
     public class Button : MonoBehaviour
     {
-        public bool interactable { get; set; } = true;
+        bool m_Interactable = true;
+
+        // The method its scene wires it to (a scene file's On Click entry).
+        public System.Action onClick;
+
+        public bool interactable
+        {
+            get { return m_Interactable; }
+            set
+            {
+                if (m_Interactable == value) return;
+                m_Interactable = value;
+                if (gameObject != null && gameObject.live) Engine.Say("button " + name + (value ? " enabled" : " disabled"));
+            }
+        }
     }
 
     public class Image : MonoBehaviour

@@ -131,9 +131,24 @@ public class BattleTests
         while (boss) shoot(boss);
         Engine.Frame();
         Assert.False(shown("BossBar"));
-        Assert.Equal(Lang.instance.getText("mission_cleared"), txt("ScoreTitle"));
+        Assert.Equal("NHIỆM VỤ HOÀN THÀNH!", txt("ScoreTitle"));
         Assert.Equal(1, PlayerStatistic.killBossCount);
         Assert.Equal(1, Config.maxLevel);
+    }
+
+    [Fact]
+    public void aHitAsTheBossAppearsCountsAgainstItsFullLife()
+    {
+        World.start("Game");
+        Player.getInstance().CancelInvoke();
+        restart(s => s.bossShowupDelays = new float[] { 0 });
+        Engine.Run(4.9f);
+        GameObject shot = new GameObject("Shot");   // a bullet where the boss enters
+        shot.tag = "weapon_bullet";
+        shot.AddComponent<Collider2D>().size = new Vector2(0.4f, 0.2f);
+        shot.transform.position = new Vector3(Config.vBottomRight.x, 0, 0);
+        runUntil(() => World.find<Boss>() != null, 1);
+        Assert.Equal(0.97f, PowerManager.instance.bossLife.transform.localScale.x, 2);
     }
 
     [Fact]
@@ -157,7 +172,7 @@ public class BattleTests
         Assert.Equal(400, last.life);   // level 1
         while (last) shoot(last);
         Engine.Frame();
-        Assert.Equal(Lang.instance.getText("mission_cleared"), txt("ScoreTitle"));
+        Assert.Equal("NHIỆM VỤ HOÀN THÀNH!", txt("ScoreTitle"));
         Assert.Equal(2, PlayerStatistic.killBossCount);
     }
 
@@ -268,15 +283,17 @@ public class BattleTests
     {
         World.start("Game");
         restart(s => { s.winType = 1; s.winSurvivalTime = 5; });
+        setup.CancelInvoke("showWinSurvival");   // the timer's own win, at exactly its time
         Assert.True(shown("TimeText"));
         Engine.Run(4.9f);
         Assert.Equal("00:04", txt("TimeText"));
         Assert.True(Config.isPlayingGame());
         Engine.Run(0.2f);
         Assert.Equal("00:05", txt("TimeText"));
-        Assert.Equal(Lang.instance.getText("mission_cleared"), txt("ScoreTitle"));
+        Assert.Equal("NHIỆM VỤ HOÀN THÀNH!", txt("ScoreTitle"));
         Assert.Equal(1, Config.maxLevel);
-        Assert.Equal(ScoreManager.instance.getCoinCount(), Config.getTotalCoin());   // paid once, though timer and setup both end it
+        GameManager.instance.endGame(true);   // a second end pays nothing
+        Assert.Equal(ScoreManager.instance.getCoinCount(), Config.getTotalCoin());
     }
 
     [Fact]
@@ -289,7 +306,8 @@ public class BattleTests
         Assert.True(Config.isPlayingGame());
         runUntil(() => !Config.isPlayingGame(), 10);
         Assert.Equal("3/<color=red>3</color>", txt("EnemyText"));
-        Assert.Equal(Lang.instance.getText("mission_cleared"), txt("ScoreTitle"));
+        Assert.Equal("NHIỆM VỤ HOÀN THÀNH!", txt("ScoreTitle"));
+        Assert.Equal(ScoreManager.instance.getCoinCount(), Config.getTotalCoin());   // the last kill's coins too
     }
 
     [Fact]
@@ -301,7 +319,7 @@ public class BattleTests
         Assert.True(Config.isPlayingGame());
         Assert.False(PowerManager.instance.decreaseLife(1));
         Assert.True(Config.isEndGame());
-        Assert.Equal(Lang.instance.getText("mission_fail"), txt("ScoreTitle"));
+        Assert.Equal("NHIỆM VỤ THẤT BẠI!", txt("ScoreTitle"));
         Assert.True(shown("ReplayButton") && !shown("NextButton") && !shown("Stars"));
         Assert.Equal(0, Config.maxLevel);
     }
@@ -381,7 +399,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void everySecondPlayAfterTheSecondOffersTheGiftBox()
+    public void everySecondPlayAfterTheSecondOffersTheGiftBoxUntilRated()
     {
         World.start("Game");
         Config.addNumOfPlay();
@@ -390,6 +408,38 @@ public class BattleTests
         Engine.Run(2);
         Assert.True(shown("GiftBoxPanel"));
         Assert.False(World.saw("log ads interstitial"));
+        SceneManager.LoadScene("FreeCoin");
+        Engine.Frame();
+        World.find<FreeCoinEventHandler>().ClickRate();
+        Config.addNumOfPlay();
+        playAgain();   // the fifth play
+        GameManager.instance.endGame(false);
+        Engine.Run(2);
+        Assert.False(shown("GiftBoxPanel"));
+        Assert.True(World.saw("log ads interstitial"));
+    }
+
+    [Fact]
+    public void nextGoesOnToTheNextStageAndReplayKeepsIt()
+    {
+        World.start("Game");
+        GameManager.instance.endGame(true);
+        GameManager.instance.ClickNext();
+        Engine.Frame();
+        Assert.Equal("Upgrade", scene());
+        UpgradeCanvasHandler.instance.ClickFight();
+        Engine.Frame();
+        Assert.Equal("Game", scene());
+        GameManager.instance.endGame(false);
+        Engine.Run(2);
+        GameManager.instance.ClickReplay();
+        UpgradeCanvasHandler.instance.ClickFight();
+        Engine.Frame();
+        GameManager.instance.endGame(true);
+        Engine.Run(2);
+        Assert.Equal("30", txt("Bonus"));   // stage 1, one star: (1 + 1) * 15
+        Assert.Equal(" 20", txt("Experience"));   // 1 * 20
+        Assert.Equal(2, Config.maxLevel);
     }
 
     [Fact]

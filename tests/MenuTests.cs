@@ -88,6 +88,28 @@ public class MenuTests
     }
 
     [Fact]
+    public void skillUpgradePaysGemsUpToTheTableAndShortOfGemsOpensTheShop()
+    {
+        World.start("Upgrade");
+        Config.addGems(5);
+        upgrade().ClickUpgradeSkill(1);
+        UUpgradeSkill panel = World.find<UUpgradeSkill>();
+        panel.ClickUpgrade();   // level 0 to 1 for 2 gems
+        Assert.Equal("Lv.1", txt("SkillLevel"));
+        Assert.Equal("Lv.1", txt("SkillLevel1"));
+        Assert.Equal("3", txt("GemsText"));
+        Assert.Equal(30, WeaponManager.instance.getPowerByTag("ninja_weapon_skill1"));
+        panel.ClickUpgrade();   // 4 gems needed
+        Assert.True(ob("GemPacks").activeInHierarchy);
+        Assert.Equal(3, Config.gemsAmount);
+        WeaponManager.instance.directSetSkillLevel(1, 0, Config.maxTransformSupported);
+        Config.addGems(1000);
+        panel.ClickUpgrade();   // the last level of its power table
+        Assert.Equal(Config.maxTransformSupported, WeaponManager.instance.directGetSkillLevel(1, 0));
+        Assert.Equal(1003, Config.gemsAmount);
+    }
+
+    [Fact]
     public void tutorialsShowFightFirstThenUpgradeOnce()
     {
         World.start("Upgrade");
@@ -172,6 +194,7 @@ public class MenuTests
         World.start("Upgrade");
         Config.battleMode = true;
         Config.currentScene = Config.maxStageOffline + 1;
+        AccountManager.instance.sceneSetupString = GameServer.getStageSetup(1);   // the last online stage's
         upgrade().ClickFight();
         Engine.Frame();
         Assert.Equal("Game", scene());
@@ -309,6 +332,7 @@ public class MenuTests
     public void videoBoxWaitsForAVideoThenGives200()
     {
         World.start("FreeCoin");
+        Config.addCoin(300);   // as the wheel adds coins while the screen is open
         online(false);
         World.find<FreeVideoBox>().ClickFreeVideo();
         Engine.Run(1.5f);
@@ -318,7 +342,8 @@ public class MenuTests
         Engine.Run(1.5f);
         Assert.Equal("WATCH", txt("VideoLabel"));
         Assert.True(clickable("VideoButton"));
-        Assert.Equal(200, Config.getTotalCoin());
+        Assert.Equal(500, Config.getTotalCoin());
+        Assert.Equal("500", txt("CoinText").Trim());
         Assert.Equal("Bạn đã nhận 200 coins", txt("MessageText"));
     }
 
