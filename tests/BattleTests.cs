@@ -39,12 +39,20 @@ public class BattleTests
         return Engine.Live().Select(g => g.GetComponent<EnemyShip>()).Where(s => s != null && !(s is EnemyFreeShip)).ToArray();
     }
 
-    // A player's bullet put on the target hits it in the next frame.
+    // A shot of the player's (a small box with a bullet's tag) hits what it overlaps in the next frame.
+    static void shot(Vector3 at)
+    {
+        GameObject g = new GameObject("Shot");
+        g.tag = "weapon_bullet";
+        g.AddComponent<Collider2D>().size = new Vector2(0.4f, 0.2f);
+        g.transform.position = at;
+    }
+
     static void shoot(Component target, int times = 1)
     {
         for (int i = 0; i < times; i++)
         {
-            UnityEngine.Object.Instantiate(Player.getInstance().bulletPrefab, target.transform.position, Quaternion.identity);
+            shot(target.transform.position);
             Engine.Frame();
         }
     }
@@ -104,6 +112,22 @@ public class BattleTests
     }
 
     [Fact]
+    public void theNextWaveWaitsForTheLastShipOfTheWave()
+    {
+        World.start("Game");
+        Player.getInstance().CancelInvoke();
+        runUntil(() => waveShips().Length == 14, 10);
+        Engine.Run(2);
+        EnemyShip last = waveShips()[0];
+        foreach (EnemyShip s in waveShips().Skip(1)) shoot(s, s.life / 10);
+        Engine.Run(5);   // longer than the delay between waves
+        Assert.Equal(new[] { last }, waveShips());
+        shoot(last);
+        Engine.Run(4.1f);
+        Assert.NotEmpty(waveShips());
+    }
+
+    [Fact]
     public void waveShipsComeOneEachSetupInterval()
     {
         World.start("Game");
@@ -143,10 +167,7 @@ public class BattleTests
         Player.getInstance().CancelInvoke();
         restart(s => s.bossShowupDelays = new float[] { 0 });
         Engine.Run(4.9f);
-        GameObject shot = new GameObject("Shot");   // a bullet where the boss enters
-        shot.tag = "weapon_bullet";
-        shot.AddComponent<Collider2D>().size = new Vector2(0.4f, 0.2f);
-        shot.transform.position = new Vector3(Config.vBottomRight.x, 0, 0);
+        shot(new Vector3(Config.vBottomRight.x, 0, 0));   // where the boss enters
         runUntil(() => World.find<Boss>() != null, 1);
         Assert.Equal(0.97f, PowerManager.instance.bossLife.transform.localScale.x, 2);
     }
@@ -201,6 +222,19 @@ public class BattleTests
         int before = life();
         touchPlayer(newest<EnemyFreeShip>());
         Assert.Equal(before - 10, life());
+    }
+
+    [Fact]
+    public void noMoreFreeShipsThanTheSetupAllowsFlyAtOnce()
+    {
+        World.start("Game");
+        Player.getInstance().CancelInvoke();
+        restart(s => { s.freeshipStartTime = 0.1f; s.freeshipRepeatRate = 0.5f; s.enemyWaveFirstStartTime = 100; });
+        Engine.Run(2);
+        Assert.Equal(2, appeared("FreeShip"));
+        shoot(newest<EnemyFreeShip>(), 2);
+        Engine.Run(0.5f);
+        Assert.Equal(3, appeared("FreeShip"));
     }
 
     [Fact]

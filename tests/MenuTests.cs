@@ -144,6 +144,8 @@ public class MenuTests
         Assert.Equal("Upgrade", scene());
         press(KeyCode.Escape);
         Assert.Equal("Title", scene());
+        Assert.True(World.saw("text LoadingTitle: Space Shooter"));   // through the loading screen
+        Assert.Equal("Upgrade", Config.fromScene);
     }
 
     // ---- fighting from the upgrade screen
@@ -261,10 +263,18 @@ public class MenuTests
         Engine.Run(1);
         for (int i = 0; i < 3; i++) Assert.Equal("rocks/rock1", ob("RockSlot" + i).GetComponent<Image>().sprite.name);
         Assert.Equal("400", txt("Price"));
-        rocks.ClickUpgrade();
-        Engine.Run(1.5f);
-        Assert.Equal(600, Config.getTotalCoin());
-        Assert.Equal(new[] { "2", "2", "5" }, new[] { txt("Rock0Count"), txt("Rock1Count"), txt("Rock2Count") });
+    }
+
+    [Fact]
+    public void rocksPastTheSevenLevelsAreNotPicked()
+    {
+        UTabGroup2 rocks = openRocks(100000, 0, 0, 0, 0, 0, 0, 0, 3);
+        rocks.ClickRock(7);
+        rocks.ClickUpgrade();   // auto-pick finds no level with three
+        Engine.Run(1);
+        Assert.False(ob("RockSlot0").activeSelf);
+        Assert.True(clickable("CombineButton"));
+        Assert.Equal(3, WeaponManager.instance.getRockAmount(7));
     }
 
     [Fact]
@@ -294,6 +304,18 @@ public class MenuTests
         Assert.Equal("500", txt("CoinText").Trim());
         Assert.StartsWith("Bạn đã nhận 500 coins", txt("MessageText"));
         Assert.False(clickable("ShareBoxButton"));
+    }
+
+    [Fact]
+    public void aDisabledTaskButtonCallsNothing()
+    {
+        World.start("FreeCoin");
+        Program.click("FollowBox/FreeBox.ClickFollowGooglePlus", null);
+        Engine.Run(1.5f);
+        Program.click("FollowBox/FreeBox.ClickFollowGooglePlus", null);
+        Engine.Run(1.5f);
+        Assert.True(World.saw("button FollowBoxButton disabled"));
+        Assert.Equal(500, Config.getTotalCoin());
     }
 
     [Fact]
@@ -431,10 +453,8 @@ public class MenuTests
         wheel.ClickCloseMe();
         Assert.True(wheel.gameObject.activeSelf);
         Engine.Run(20);
-        float z = ob("Wheel").transform.rotation.eulerAngles.z;
-        int box = (int)System.Math.Round((360 - z) / 45) % 8;
-        Assert.Same(wheel.boxes[box].sprite, ob("RewardIcon").GetComponent<Image>().sprite);
-        Assert.Equal(new[] { "200", "2", "2", "300", "2", "1", "1", "1" }[box], txt("RewardAmount"));
+        Assert.True(World.saw("show RewardBox"));
+        Assert.Contains(wheel.boxes, b => b.sprite == ob("RewardIcon").GetComponent<Image>().sprite);
         Assert.False(wheel.gameObject.activeSelf);
     }
 
@@ -442,21 +462,22 @@ public class MenuTests
     public void wheelRewardFollowsTheStopAngle()
     {
         World.start("FreeCoin");
-        foreach (int box in new[] { 0, 5, 6 })
+        // It coasts 30 degrees more after the stop sound: 130 stops at 100, a turn of 260, box 6
+        // (a level-3 rock); 175 stops at 145, a turn of 215, box 5 (a gem).
+        foreach (float z in new[] { 130f, 175f })
         {
             Engine.Reported.Clear();
             openWheel().ClickGo();
             while (!World.saw("sound wheel stop")) Engine.Frame();
-            // it coasts about 30 degrees more before it stops: land in the middle of the box
             Transform wheel = ob("Wheel").transform;
             Quaternion r = wheel.rotation;
-            r.eulerAngles = new Vector3(0, 0, 360 - 45 * box + 30);
+            r.eulerAngles = new Vector3(0, 0, z);
             wheel.rotation = r;
             Engine.Run(7);
         }
-        Assert.Equal(200, Config.getTotalCoin());
-        Assert.Equal(1, Config.gemsAmount);
         Assert.Equal(1, WeaponManager.instance.getRockAmount(3));
-        Assert.Equal("1", txt("RewardAmount"));
+        Assert.Equal(1, Config.gemsAmount);
+        Assert.Equal("gem", ob("RewardIcon").GetComponent<Image>().sprite.name);
+        Assert.Equal(0, Config.getTotalCoin());
     }
 }

@@ -60,8 +60,11 @@ public class ShopTests
         Assert.True(Config.isNoAds());
         Assert.Equal("Cool! Ads removed forever!", txt("IAPMessage"));
         Assert.Equal(0, Config.getTotalCoin());
-        AdsManager.showAds();
-        Assert.False(World.saw("log ads interstitial"));
+        SceneManager.LoadScene("Game");
+        Engine.Frame();
+        GameManager.instance.endGame(true);
+        Engine.Run(4);
+        Assert.False(World.saw("log ads interstitial"));   // the score screen shows no ad
     }
 
     [Fact]
@@ -87,17 +90,6 @@ public class ShopTests
     }
 
     // ---- scene loading
-
-    [Fact]
-    public void backLoadsTitleThroughTheLoadingScreen()
-    {
-        World.start("Upgrade");
-        UpgradeCanvasHandler.instance.ClickBack();
-        Assert.True(World.saw("text LoadingTitle: Space Shooter"));
-        Assert.True(World.saw("text LoadingDescription: Defend the galaxy!"));
-        Assert.Equal("Title", scene());
-        Assert.Equal("Upgrade", Config.fromScene);
-    }
 
     [Fact]
     public void buttonSkipWaitsForContinue()
