@@ -333,17 +333,6 @@ namespace UnityEngine
     {
         public float orthographicSize { get; set; } = 5f;
 
-        public static Camera main
-        {
-            get
-            {
-                foreach (GameObject g in Engine.live)
-                {
-                    Camera c = g.GetComponent<Camera>();
-                    if (c != null && g.activeInHierarchy && !g.destroyed) return c;
-                }
-                return null;
-            }
-        }
+        public static Camera main { get { return FindObjectOfType<Camera>(); } }
     }
 }
