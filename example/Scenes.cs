@@ -44,13 +44,12 @@ public static partial class Scenes
         return g;
     }
 
-    // A prefab that moves and can be hit (2D box) and leave the view (3D box).
+    // A prefab that moves and can be hit and leave the view (2D box).
     static GameObject mover(string name, float w, float h, string tag = "Untagged")
     {
         GameObject g = prefab(name, tag);
         g.AddComponent<Rigidbody2D>();
         g.AddComponent<Collider2D>().size = new Vector2(w, h);
-        g.AddComponent<Collider>();
         return g;
     }
 
@@ -131,7 +130,7 @@ public static partial class Scenes
         Sprite view = new Sprite("boundary", new Vector2(1, 1));
         GameObject boundary = obj("Boundary");
         boundary.AddComponent<SpriteRenderer>().sprite = view;
-        boundary.AddComponent<Collider>();
+        boundary.AddComponent<Collider2D>();
         boundary.AddComponent<BoundaryController>();
 
         GameObject bg = obj("Background");

@@ -10,7 +10,7 @@ public class BoundaryController : MonoBehaviour {
 	/// <summary>
 	/// Anything leaving this trigger area is destroyed.
 	/// </summary>
-	void OnTriggerExit (Collider other)
+	void OnTriggerExit2D (Collider2D other)
 	{
 		// Destroy everything that leave current view
 		Destroy(other.gameObject);

@@ -66,7 +66,7 @@ public class LuckyWheelUI : MonoBehaviour
     }
 
     void hideWheel() {
-        goButton.interactable = true;
+        goButton.interactable = false;
         float _time = 0.3f;
         wheel.transform.DOScale(0, _time);
         pointObject.transform.DOScale(0,_time);
@@ -164,7 +164,8 @@ public class LuckyWheelUI : MonoBehaviour
     void _stopAndReward() {
         _speed = 0;
         _isRotate = false;
-        goButton.interactable = true;
+        // Go stays off until OnEnable, so no second spin starts before the screen closes.
+        goButton.interactable = false;
 
         //Get angle of z
         float _z = wheel.transform.rotation.eulerAngles.z;

@@ -272,9 +272,9 @@ public class UTabGroup2 : MonoBehaviour
 
     void _updatePriceUI()
     {
+        _currentUpgradeCoin = WeaponManager.instance.getCombineRockCoinAmount(_levelRockSelected);
         if (_isFullRocks())
         {
-            _currentUpgradeCoin = WeaponManager.instance.getCombineRockCoinAmount(_levelRockSelected);
             priceTxt.text = _currentUpgradeCoin.ToString("D1");
         }
         else
@@ -283,8 +283,8 @@ public class UTabGroup2 : MonoBehaviour
         }
 
 
-        // When the slots are not full this compares against the last price worked out, which can
-        // be 0, so the text can show white even when the price is unknown.
+        // When the slots are not full this compares against the price of the level selected, which
+        // the text does not show yet.
         if (Config.getTotalCoin() >= _currentUpgradeCoin)
         {
             priceTxt.color = Color.white;

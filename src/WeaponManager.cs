@@ -156,6 +156,7 @@ public class WeaponManager : MonoBehaviour
 
     private void _initCurrentPlayerSetting()
     {
+        if (_currentPlayerDefine != null) Destroy(_currentPlayerDefine.gameObject);
         _currentPlayerDefine = (PlayerDefinition)Instantiate(playerDefinesPrefabs[_activePlayer]);
 
 

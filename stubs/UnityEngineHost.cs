@@ -276,18 +276,16 @@ namespace UnityEngine
             return Math.Abs(pa.x - pb.x) < hx && Math.Abs(pa.y - pb.y) < hy;
         }
 
-        // 2D boxes that begin to overlap get OnTriggerEnter2D; 3D boxes that stop get OnTriggerExit.
+        // 2D boxes that begin to overlap get OnTriggerEnter2D; those that stop get OnTriggerExit2D.
         static void Triggers()
         {
             var c2 = new List<Component>();
-            var c3 = new List<Component>();
             foreach (GameObject g in Live())
             {
                 if (!g.activeInHierarchy) continue;
                 foreach (Component c in g.components)
                 {
                     if (c is Collider2D b && b.enabled) c2.Add(c);
-                    if (c is Collider) c3.Add(c);
                 }
             }
             var now = new Dictionary<(long, long), (Component, Component)>();
@@ -298,21 +296,15 @@ namespace UnityEngine
                 for (int j = i + 1; j < c2.Count; j++)
                 {
                     Collider2D a = (Collider2D)c2[i], b = (Collider2D)c2[j];
-                    if (a.go == b.go || !Overlap(a.transform, a.size, b.transform, b.size)) continue;
-                    var key = (Math.Min(a.id, b.id), Math.Max(a.id, b.id));
-                    now[key] = (a, b);
-                    if (!touching.ContainsKey(key)) enters.Add((a, b));
-                }
-            }
-            for (int i = 0; i < c3.Count; i++)
-            {
-                for (int j = i + 1; j < c3.Count; j++)
-                {
-                    Collider a = (Collider)c3[i], b = (Collider)c3[j];
                     if (a.go == b.go) continue;
                     var key = (Math.Min(a.id, b.id), Math.Max(a.id, b.id));
-                    if (Overlap(a.transform, a.size, b.transform, b.size)) now[key] = (a, b);
-                    else if (touching.ContainsKey(key)) exits.Add((a, b));
+                    if (!Overlap(a.transform, a.size, b.transform, b.size))
+                    {
+                        if (touching.ContainsKey(key)) exits.Add((a, b));
+                        continue;
+                    }
+                    now[key] = (a, b);
+                    if (!touching.ContainsKey(key)) enters.Add((a, b));
                 }
             }
             touching = now;
@@ -323,8 +315,8 @@ namespace UnityEngine
             }
             foreach (var (a, b) in exits)
             {
-                SendAll(a.go, "OnTriggerExit", b);
-                SendAll(b.go, "OnTriggerExit", a);
+                SendAll(a.go, "OnTriggerExit2D", b);
+                SendAll(b.go, "OnTriggerExit2D", a);
             }
         }
 

@@ -285,11 +285,6 @@ namespace UnityEngine
         public Vector2 size { get; set; } = Vector2.one;
     }
 
-    public class Collider : Component
-    {
-        public Vector3 size { get; set; } = Vector3.one;
-    }
-
     public class Sprite : Object
     {
         readonly Vector2 m_Size;

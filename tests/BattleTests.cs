@@ -484,10 +484,14 @@ public class BattleTests
         Assert.Equal(10f * 1920 / 1080, scale.x, 3);
         Assert.Equal(10f, scale.y, 3);
         ScoreManager.instance.showCoins(new Vector3(0, 4, 0));   // a coin flies up and has no script
-        Engine.Run(0.4f);
-        Assert.False(World.saw("- Coin(Clone)"));
         Engine.Run(0.3f);
+        Assert.False(World.saw("- Coin(Clone)"));
+        Engine.Run(0.2f);
         Assert.True(World.saw("- Coin(Clone)"));
+        GiftBoxLoader.instance.loadPower();   // drifts left across the view
+        BoxGift gift = newest<BoxGift>();
+        Engine.Run(12);
+        Assert.True(gift == null);
     }
 
     [Fact]
