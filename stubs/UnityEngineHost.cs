@@ -39,7 +39,7 @@ namespace UnityEngine
         static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static string pendingScene;
         static long seq;
-        static Dictionary<(long, long), (Component, Component)> touching = new Dictionary<(long, long), (Component, Component)>();
+        static HashSet<(long, long)> touching = new HashSet<(long, long)>();
         static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         const double Eps = 1e-4;
 
@@ -279,32 +279,32 @@ namespace UnityEngine
         // 2D boxes that begin to overlap get OnTriggerEnter2D; those that stop get OnTriggerExit2D.
         static void Triggers()
         {
-            var c2 = new List<Component>();
+            var c2 = new List<Collider2D>();
             foreach (GameObject g in Live())
             {
                 if (!g.activeInHierarchy) continue;
                 foreach (Component c in g.components)
                 {
-                    if (c is Collider2D b && b.enabled) c2.Add(c);
+                    if (c is Collider2D b && b.enabled) c2.Add(b);
                 }
             }
-            var now = new Dictionary<(long, long), (Component, Component)>();
-            var enters = new List<(Component, Component)>();
-            var exits = new List<(Component, Component)>();
+            var now = new HashSet<(long, long)>();
+            var enters = new List<(Collider2D, Collider2D)>();
+            var exits = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < c2.Count; i++)
             {
                 for (int j = i + 1; j < c2.Count; j++)
                 {
-                    Collider2D a = (Collider2D)c2[i], b = (Collider2D)c2[j];
+                    Collider2D a = c2[i], b = c2[j];
                     if (a.go == b.go) continue;
                     var key = (Math.Min(a.id, b.id), Math.Max(a.id, b.id));
                     if (!Overlap(a.transform, a.size, b.transform, b.size))
                     {
-                        if (touching.ContainsKey(key)) exits.Add((a, b));
+                        if (touching.Contains(key)) exits.Add((a, b));
                         continue;
                     }
-                    now[key] = (a, b);
-                    if (!touching.ContainsKey(key)) enters.Add((a, b));
+                    now.Add(key);
+                    if (!touching.Contains(key)) enters.Add((a, b));
                 }
             }
             touching = now;
