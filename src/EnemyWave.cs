@@ -197,7 +197,7 @@ public class EnemyWave : MonoBehaviour
 			{
 			// Five ships per column: 0-4 go to column 0 and 15-19 to column 3. More than 20 ships
 			// would index past arrX.
-			x = arrX[(int)(i/5)];
+			x = arrX[i/5];
 				posMatrix[i] = new Vector3[2]{new Vector3(0,arrY[(i%5)]*-1,z),new Vector3(x,arrY[(i%5)], z)};
 			}
 			break;
@@ -213,7 +213,7 @@ public class EnemyWave : MonoBehaviour
 			i = 0;
 			for (i = 0; i < _maxShip; i++)
 			{
-				x = arrX[(int)(i/5)];
+				x = arrX[i/5];
 				posMatrix[i] = new Vector3[3]{new Vector3(6,arrY[(i%2)]*-1,z),new Vector3(-1,arrY[(i%2)]*-1,z),new Vector3(x,arrY[(i%5)], z)};
 			
 			}
@@ -236,63 +236,63 @@ public class EnemyWave : MonoBehaviour
 			case 0:
 						
 			if (currentShipIndex == 10 || currentShipIndex == 12)
-					_enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(1);
+					_enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(1);
 			else
-				 _enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(0);
+				 _enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(0);
 				
 			break;
 			
 			case 1:
 				//random enemy type		
 				if (currentShipIndex % 4 == 0)
-					_enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(1);
+					_enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(1);
 				else
-					_enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(0);	
+					_enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(0);	
 			break;
 		case 2:
 		case 4:
 		case 6:
 			//wave 3, 5, 7
 			if (currentShipIndex == 10 || currentShipIndex == 12)
-				_enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(2);
+				_enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(2);
 			else if (currentShipIndex % 4 == 0)
-				_enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(1);
+				_enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(1);
 			else
-				_enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(0);
+				_enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(0);
 			break;
 		case 3:
 	        case 5:
 	        case 7:
 			//wave 4,6,8
 			if (currentShipIndex % 10 == 0)
-				_enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(2);
+				_enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(2);
 			else if (currentShipIndex % 3 == 0)
-				_enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(1);
+				_enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(1);
 			else
-				_enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(0);
+				_enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(0);
 			break;
 			case 8:
 	        case 9:
 			//wave 9,10
 			int[] arr = new int[]{1,8,9,10,13};
 			if (isInArray(currentShipIndex, arr))
-				_enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(1);
+				_enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(1);
 			else
-				 _enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(0);
+				 _enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(0);
 			break;
 		case 10:
 		case 11:
 			//wave 11,12
 			arr = new int[]{1,3,5,7,9};
 			if (isInArray(currentShipIndex, arr))
-					_enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(1);
+					_enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(1);
 			else
-				_enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(0);
+				_enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(0);
 
 			break;
 			
 		default:
-			 _enemies[currentShipIndex] = (EnemyShip)EnemyShipLoader.instance.loadEnemyShip(0);
+			 _enemies[currentShipIndex] = EnemyShipLoader.instance.loadEnemyShip(0);
 			break;
 		}
 

@@ -161,7 +161,7 @@ public class PowerManager : MonoBehaviour {
 	}
 	public void updateUILife(){
 		// Fill fraction for the bar scale: 50 of 100 gives 0.5.
-		float lifeVal = (float)currentLife / (float)maxLife;
+		float lifeVal = (float)currentLife / maxLife;
 		lifeLine.transform.localScale = new Vector3(lifeVal ,1f,1f);
 		lifeTxt.text = currentLife.ToString () + " / " + maxLife;
 		
@@ -170,7 +170,7 @@ public class PowerManager : MonoBehaviour {
 		}
 	}
 	public void updateUIPower(){
-		float powerVal = (float)currentPower / (float)maxPower;
+		float powerVal = (float)currentPower / maxPower;
 		powerLine.transform.localScale = new Vector3(powerVal ,1f,1f);
 		powerTxt.text = currentPower.ToString () + " / " + maxPower;
 		if(Lang.instance.getLangCode() == "ar") {

@@ -102,7 +102,7 @@ public class ScoreManager : MonoBehaviour {
     void _updateTimerUI () {
         // The elapsed seconds are shown as mm:ss; 75 seconds shows as "01:15".
         int minute = (int) (_timeCount / 60f);
-        int second = (int) (_timeCount % 60);
+        int second = _timeCount % 60;
         timeTxt.text = "" + minute.ToString ("D2") + ":" + second.ToString ("D2") + "";
     }
 

@@ -207,13 +207,13 @@ public class UpgradeCanvasHandler : MonoBehaviour
         int _hp = WeaponManager.instance.getHeroHealthByLevel(_currentMaxLevel);
         hpText.text = _hp.ToString("D1");
 
-        float _hpPercent = (float)_hp / (float)WeaponManager.instance.getHeroHealthByLevel(_maxLevel);
+        float _hpPercent = (float)_hp / WeaponManager.instance.getHeroHealthByLevel(_maxLevel);
         hpValLine.transform.localScale = new Vector3(_hpPercent, 1, 1);
 
-        float _powerPercent = (float)_power / (float)WeaponManager.instance.getHeroPowerByLevel(_maxLevel);
+        float _powerPercent = (float)_power / WeaponManager.instance.getHeroPowerByLevel(_maxLevel);
         powerValLine.transform.localScale = new Vector3(_powerPercent, 1, 1);
 
-        float _levelPercent = (float)_currentMaxLevel / (float)_maxLevel;
+        float _levelPercent = (float)_currentMaxLevel / _maxLevel;
         levelValLine.transform.localScale = new Vector3(_levelPercent, 1, 1);
 
         _updateActivatedHeroSelectUI();

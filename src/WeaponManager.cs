@@ -157,7 +157,7 @@ public class WeaponManager : MonoBehaviour
     private void _initCurrentPlayerSetting()
     {
         if (_currentPlayerDefine != null) Destroy(_currentPlayerDefine.gameObject);
-        _currentPlayerDefine = (PlayerDefinition)Instantiate(playerDefinesPrefabs[_activePlayer]);
+        _currentPlayerDefine = Instantiate(playerDefinesPrefabs[_activePlayer]);
 
 
         // These fields hold the same array objects as _currentPlayerDefine, so in-place changes
@@ -361,9 +361,9 @@ public class WeaponManager : MonoBehaviour
 
 		// hero health  in %
 		int hero_health_percent = WeaponManager.getMagicItemVal(0);
-		float hero_health_multiplier = (float)(100 + hero_health_percent) / (float)100;
+		float hero_health_multiplier = (float)(100 + hero_health_percent) / 100;
 		for (ii = 0; ii < this.heroHealths.Length; ii++) {
-			this.heroHealths[ii] = (int) ((float)this.heroHealths[ii] * hero_health_multiplier);
+			this.heroHealths[ii] = (int) (this.heroHealths[ii] * hero_health_multiplier);
 		}
 
 		
@@ -377,9 +377,9 @@ public class WeaponManager : MonoBehaviour
 
 		//skill - use parameter %
 		int hero_power_percent = WeaponManager.getMagicItemVal(2);
-		float hero_power_multiplier = (float)(100 + hero_power_percent) / (float)100;
+		float hero_power_multiplier = (float)(100 + hero_power_percent) / 100;
 		for (ii = 0; ii < this.heroPowers.Length; ii++) {
-			this.heroPowers[ii] = (int) ((float)this.heroPowers[ii] * hero_power_multiplier);
+			this.heroPowers[ii] = (int) (this.heroPowers[ii] * hero_power_multiplier);
 		}
 	}
 
@@ -506,7 +506,7 @@ public class WeaponManager : MonoBehaviour
 
 	public void setRockAmount (int rIndex, int numOfRock)
 	{
-		SecurePlayerPrefs.SetInt ("rock_amount_" + rIndex.ToString("D1"), (int)numOfRock);
+		SecurePlayerPrefs.SetInt ("rock_amount_" + rIndex.ToString("D1"), numOfRock);
 	}
 
 	public bool removeRockAmount (int rIndex, int numOfRock)
@@ -1033,7 +1033,7 @@ public class WeaponManager : MonoBehaviour
 		}
 
 		// A successful draw returns 1 to maxVal inclusive, never 0.
-		back = UnityEngine.Random.Range((int)1, (int)(maxVal + 1));
+		back = UnityEngine.Random.Range(1, maxVal + 1);
 		return back;
 	}
 }
