@@ -53,8 +53,7 @@ public class FreeCoinEventHandler : MonoBehaviour
 	
 	public bool isRated()
 	{
-		int rateIndex = SecurePlayerPrefs.GetInt("is_rated", 0);
-		return (rateIndex == 1);
+		return (SecurePlayerPrefs.GetInt("is_rated", 0) == 1);
 	}
 	
 	public void setRated()

@@ -130,9 +130,7 @@ public class LuckyWheelUI : MonoBehaviour
     }
 
     void _slowDown() {
-        float _r = Random.Range(15f, 30f);
-
-        _speed -= _r;
+        _speed -= Random.Range(15f, 30f);
 
         if (_speed < 30) {
             CancelInvoke("_slowDown");

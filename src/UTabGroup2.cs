@@ -58,8 +58,7 @@ public class UTabGroup2 : MonoBehaviour
 
     void _resetRockBoxUpgrades()
     {
-        int tmpLength = RockBoxUpgrades.Length;
-        for (int i = 0; i < tmpLength; i++)
+        for (int i = 0; i < RockBoxUpgrades.Length; i++)
         {
             RockBoxUpgrades[i].gameObject.SetActive(false);
         }
@@ -89,8 +88,7 @@ public class UTabGroup2 : MonoBehaviour
 
     void _resetRockTmpStorage()
     {
-        int tmpRockNumOfStorage = RockTextInfos.Length;
-        for (int i = 0; i < tmpRockNumOfStorage; i++)
+        for (int i = 0; i < RockTextInfos.Length; i++)
         {
             tmpRockStorages[i] = WeaponManager.instance.getRockAmount(i);
         }
@@ -106,8 +104,7 @@ public class UTabGroup2 : MonoBehaviour
                 {
                     tmpRockUpgrades[i] = rIndex;
                     RockBoxUpgrades[i].gameObject.SetActive(true);
-                    string tmpPath = "rocks/rock" + rIndex.ToString("D1");
-                    RockBoxUpgrades[i].sprite = Resources.Load<Sprite>(tmpPath);
+                    RockBoxUpgrades[i].sprite = Resources.Load<Sprite>("rocks/rock" + rIndex.ToString("D1"));
                     tmpRockStorages[rIndex]--;
 
                     return true;  //valid
@@ -131,8 +128,7 @@ public class UTabGroup2 : MonoBehaviour
     void _autoSelectRocks()
     {
         //Remove rocks upgrade
-        int tmpLength = tmpRockUpgrades.Length;
-        for (int i = 0; i < tmpLength; i++)
+        for (int i = 0; i < tmpRockUpgrades.Length; i++)
         {
             if (tmpRockUpgrades[i] != 100)
             {
@@ -235,8 +231,7 @@ public class UTabGroup2 : MonoBehaviour
 
     void _resetAutoSelectRocks()
     {
-        int tmpLength = _tmpAutoSelectRocks.Length;
-        for (int i = 0; i < tmpLength; i++)
+        for (int i = 0; i < _tmpAutoSelectRocks.Length; i++)
         {
             _tmpAutoSelectRocks[i] = 100;
         }
@@ -297,8 +292,7 @@ public class UTabGroup2 : MonoBehaviour
 
     void _updateRockInfo()
     {
-        int tmpLength = RockTextInfos.Length;
-        for (int i = 0; i < tmpLength; i++)
+        for (int i = 0; i < RockTextInfos.Length; i++)
         {
             RockTextInfos[i].text = tmpRockStorages[i].ToString("D1");
         }
@@ -373,15 +367,13 @@ public class UTabGroup2 : MonoBehaviour
     /// </summary>
     void _removeRocksFromTmp()
     {
-        int tmpRockNumOfStorage = tmpRockStorages.Length;
-        for (int i = 0; i < tmpRockNumOfStorage; i++)
+        for (int i = 0; i < tmpRockStorages.Length; i++)
         {
             WeaponManager.instance.setRockAmount(i, tmpRockStorages[i]);
         }
 
         //reset holder
-        int tmpRockNumOfHolder = tmpRockUpgrades.Length;
-        for (int i = 0; i < tmpRockNumOfHolder; i++)
+        for (int i = 0; i < tmpRockUpgrades.Length; i++)
         {
             tmpRockUpgrades[i] = 100;
             RockBoxUpgrades[i].gameObject.SetActive(false);

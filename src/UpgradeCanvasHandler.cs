@@ -336,8 +336,7 @@ public class UpgradeCanvasHandler : MonoBehaviour
 
     public void ClickTabButton(int tIndex = 0) {
         SoundManager.getInstance().playTouch();
-        int _total = tabButtons.Length;
-        for (int i = 0; i < _total; i++)
+        for (int i = 0; i < tabButtons.Length; i++)
         {
             if (i == tIndex)
             {

@@ -256,10 +256,8 @@ public class WeaponManager : MonoBehaviour
 
 	public int getHeroPowerCurrent()
 	{
-		int hero_level = this.getHeroLevel();
-
 		// The stored level indexes the table directly, so it must stay below heroPowers.Length.
-		return heroPowers [hero_level];
+		return heroPowers [this.getHeroLevel()];
 	}
 
 	public int getHeroPowerByLevel(int l)
@@ -269,8 +267,7 @@ public class WeaponManager : MonoBehaviour
 
 	public int getHeroHealthCurrent()
 	{
-		int hero_level = this.getHeroLevel();
-		return heroHealths [hero_level];
+		return heroHealths [this.getHeroLevel()];
 	}
 
 	public int getHeroHealthByLevel(int l)
@@ -385,39 +382,32 @@ public class WeaponManager : MonoBehaviour
 
 	public int getSwordPowerCurrent ()
 	{
-		int s_level = getSwordLevel ();
-		return this.swordPowers [s_level];
+		return this.swordPowers [getSwordLevel ()];
 	}
 
 	public int getSkill1PowerCurrent ()
 	{
-		int s_level = getSkill1Level ();
-		return this.skill1Powers [s_level];
+		return this.skill1Powers [getSkill1Level ()];
 	}
 
 	public int getSkill2PowerCurrent ()
 	{
-		int s_level = getSkill2Level ();
-		return this.skill2Powers [s_level];
+		return this.skill2Powers [getSkill2Level ()];
 	}
 
 	public int getSkill3PowerCurrent ()
 	{
-		int s_level = getSkill3Level ();
-		return this.skill3Powers [s_level];
+		return this.skill3Powers [getSkill3Level ()];
 	}
 
 	public int getSkill3LimitCurrent ()
 	{
-		int s_level = getSkill3Level ();
-
-		return this.skill3Limits [s_level];
+		return this.skill3Limits [getSkill3Level ()];
 	}
 
 	public int getSkill4PowerCurrent ()
 	{
-		int s_level = getSkill4Level ();
-		return this.skill4Powers [s_level];
+		return this.skill4Powers [getSkill4Level ()];
 	}
 
 
@@ -470,9 +460,8 @@ public class WeaponManager : MonoBehaviour
 
 	public int getPowerRestoreStepCurrent ()
 	{
-		int restore_level = this.getPowerRestoreLevel ();
 		// Steps start at 1, so level 0 gives step 1.
-		return restore_level + 1;
+		return this.getPowerRestoreLevel () + 1;
 
 	
 	}
@@ -524,9 +513,7 @@ public class WeaponManager : MonoBehaviour
 
 	public void addRockAmount (int rIndex, int numOfRock)
 	{
-		int currentRocks = getRockAmount(rIndex);
-		currentRocks += numOfRock;
-		this.setRockAmount(rIndex, currentRocks);
+		this.setRockAmount(rIndex, getRockAmount(rIndex) + numOfRock);
 	}
 
     /// <summary>
@@ -557,8 +544,7 @@ public class WeaponManager : MonoBehaviour
     public int getCombineRockCoinAmount(int rIndex)
     {
         // Rock kind 0 gives 200 and rock kind 2 gives 800.
-        int back = this._pow(2, rIndex + 1) * 100;
-        return back;
+        return this._pow(2, rIndex + 1) * 100;
     }
 
 
@@ -674,9 +660,7 @@ public class WeaponManager : MonoBehaviour
 
     public static int getMagicItemVal(int itemIndex)
     {
-        int itemLevel = getMagicItemLevel(itemIndex);
-
-        return getMagicItemVal(itemIndex, itemLevel);
+        return getMagicItemVal(itemIndex, getMagicItemLevel(itemIndex));
     }
 
     public static int getMagicItemMaxLevel(int itemIndex)
@@ -726,9 +710,7 @@ public class WeaponManager : MonoBehaviour
         // The price is baseNum * increaseNum^numIndex, rounded to nearest with ties to even. For
         // example, item 0 at level 2 gives 110 * 1.69 = 185.9, which rounds to 186.
         // Convert.ToInt32 throws OverflowException beyond the int range.
-        int priceBack = System.Convert.ToInt32(baseNum * Mathf.Pow(increaseNum, numIndex));
-
-        return priceBack;
+        return System.Convert.ToInt32(baseNum * Mathf.Pow(increaseNum, numIndex));
     }
 
 
@@ -1022,7 +1004,6 @@ public class WeaponManager : MonoBehaviour
 			return UnityEngine.Random.Range(minVal, maxVal + 1);
 		}
 
-		int back = 1;
 		float getR = UnityEngine.Random.Range(0f,  maxRandom);
 		if (getR > 1f) {
 			return 0;
@@ -1033,7 +1014,6 @@ public class WeaponManager : MonoBehaviour
 		}
 
 		// A successful draw returns 1 to maxVal inclusive, never 0.
-		back = UnityEngine.Random.Range(1, maxVal + 1);
-		return back;
+		return UnityEngine.Random.Range(1, maxVal + 1);
 	}
 }
